@@ -118,7 +118,7 @@ public class Global : MonoBehaviour
 			Time.timeScale = 1;
 		} else {
 			isPaused = true;
-			Time.timeScale = 1;
+			Time.timeScale = 0;
 		}
 	}
 

@@ -65,6 +65,7 @@ public class GooglePlay : MonoBehaviour
 	/// </summary>
 	private void ForceLogin ()
 	{
+		nowTime = (int)(DateTime.UtcNow.Subtract (new DateTime (1970, 1, 1))).TotalSeconds;
 		if (Global.debug) {
 			print ("Try to login...");
 		}
