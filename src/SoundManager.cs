@@ -35,10 +35,8 @@ public class SoundManager : MonoBehaviour
 		if (boxSound == null) {
 			return;
 		}
-		// The source volume is left at 1 afterwards, whatever it was before.
-		Camera.main.audio.volume = 0.5f;
-		Camera.main.audio.PlayOneShot (boxSound);
-		Camera.main.audio.volume = 1f;
+		// Played at half volume; the source's own volume is left as it is.
+		Camera.main.audio.PlayOneShot (boxSound, 0.5f);
 	}
 
 	public void PlayBlade ()

@@ -52,7 +52,7 @@ public class TrapManager : MonoBehaviour {
 			break;
 	
 		case TrapTypes.InvisibleBox:
-			if (rigidbody2D != null) {
+			if (renderer != null) {
 				renderer.enabled = false;
 			}
 			break;

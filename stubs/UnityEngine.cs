@@ -331,7 +331,7 @@ namespace UnityEngine
 	{
 		public float volume = 1f;
 
-		public void PlayOneShot (AudioClip clip)
+		public void PlayOneShot (AudioClip clip, float volumeScale = 1f)
 		{
 			Host.Log ("Sound " + clip.name);
 		}

@@ -82,11 +82,13 @@ public class PlayTests : GameTest
 		Assert.Equal (1, InterstitialAd.shown);
 	}
 
-	private static TrapManager Trap (TrapTypes type, TrapEnableType enableType, GameObject target)
+	private static TrapManager Trap (TrapTypes type, TrapEnableType enableType, GameObject target, bool body = true)
 	{
 		GameObject trap = Scenes.Make ("Trap");
 		trap.SetActive (false);
-		trap.AddComponent<Rigidbody2D> ();
+		if (body) {
+			trap.AddComponent<Rigidbody2D> ();
+		}
 		trap.AddComponent<BoxCollider2D> ();
 		trap.AddComponent<Renderer> ();
 		TrapManager manager = trap.AddComponent<TrapManager> ();
@@ -112,6 +114,10 @@ public class PlayTests : GameTest
 		invisible.gameObject.SendMessage ("OnTriggerEnter2D", Global.player.GetComponent<Collider2D> ());
 		Assert.True (box.activeSelf);
 		Assert.True (Logged ("Sound box"));
+		TrapManager bodiless = Trap (TrapTypes.InvisibleBox, TrapEnableType.Collision, null, false);
+		Assert.False (bodiless.renderer.enabled);
+		bodiless.gameObject.SendMessage ("OnCollisionEnter2D", new Collision2D ());
+		Assert.True (bodiless.renderer.enabled);
 
 		GameObject fireball = Scenes.Make ("FireBall");
 		fireball.AddComponent<Renderer> ();
