@@ -329,8 +329,6 @@ namespace UnityEngine
 
 	public class AudioSource : Component
 	{
-		public float volume = 1f;
-
 		public void PlayOneShot (AudioClip clip, float volumeScale = 1f)
 		{
 			Host.Log ("Sound " + clip.name);
