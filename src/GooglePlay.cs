@@ -155,7 +155,7 @@ public class GooglePlay : MonoBehaviour
 
 private bool IsOnline ()
 	{
-		bool isLogged = !(Social.localUser.state == UserState.Offline);
+		bool isLogged = Social.localUser.state != UserState.Offline;
 		if (Global.debug) {
 			print (string.Format ("Checking if the user is logged. Result: '{0}'", isLogged));
 		}
@@ -283,6 +283,6 @@ private bool IsOnline ()
 	{
 		// The PlayerPrefs key is the achievement ID itself. A value of 1 means the report was
 		// confirmed.
-		return PlayerPrefs.GetInt (id, 0) == 1 ? true : false;
+		return PlayerPrefs.GetInt (id, 0) == 1;
 	}
 }
