@@ -153,7 +153,7 @@ public class GooglePlay : MonoBehaviour
 		}
 	}
 
-private bool IsOnline ()
+	private bool IsOnline ()
 	{
 		bool isLogged = Social.localUser.state != UserState.Offline;
 		if (Global.debug) {
